@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemiesScript : MonoBehaviour
+{
+    public float movSpeed;
+}
