@@ -63,13 +63,11 @@ public class Sprayer : MonoBehaviour
     {
         if (movToPoint == movToPointPrefab)
         {
-            // Unlike the other legs, this one checks arrival before moving.
+            base.transform.position += (movToPointPrefab.transform.position - base.transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
             if ((movToPointPrefab.transform.position - base.transform.position).magnitude <= 0.2f)
             {
                 movToPoint = movToPointPrefab2;
             }
-
-            base.transform.position += (movToPointPrefab.transform.position - base.transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
         }
         else if (movToPoint == movToPointPrefab2)
         {

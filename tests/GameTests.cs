@@ -34,11 +34,14 @@ public class GameTests
         Transform[] points = enemy.Cast<Transform>().Skip(1).ToArray();
         Vector3 offset = engine.position - enemy.position;
         Vector3[] laid = points.Select(p => p.position).ToArray();
-        for (int reached = 0, frames = 0; reached <= points.Length; frames++)
+        for (int reached = 0; reached <= points.Length;)
         {
-            Assert.True(frames < 1000);
+            Vector3 target = laid[reached % points.Length];
+            float before = (target - enemy.position).magnitude;
             PlayerLoop.Frame();
-            if ((laid[reached % points.Length] - enemy.position).magnitude <= 0.2f)
+            float after = (target - enemy.position).magnitude;
+            Assert.True(after < before);
+            if (after <= 0.2f)
             {
                 reached++;
             }
