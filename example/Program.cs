@@ -20,9 +20,9 @@ while (!Application.quit && (line = System.Console.ReadLine()) != null)
             PlayerLoop.Frame();
         }
     }
-    else if (line.StartsWith("destroy ") && GameObject.Find(line[8..]) != null)
+    else if (line.StartsWith("destroy ") && GameObject.Find(line[8..]) is GameObject target)
     {
-        Object.Destroy(GameObject.Find(line[8..]));
+        Object.Destroy(target);
     }
     else
     {
