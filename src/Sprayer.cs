@@ -31,7 +31,7 @@ public class Sprayer : MonoBehaviour
         movToPoint = movToPointPrefab;
         // The full list is built before any reparenting, so detaching doesn't disturb the walk.
         // Children of a "SingleEngine" object are still detached.
-        foreach (Transform allChild in GetAllChildrenList(base.transform))
+        foreach (Transform allChild in GetAllChildrenList(transform))
         {
             if (!(allChild.name == "SingleEngine"))
             {
@@ -63,32 +63,32 @@ public class Sprayer : MonoBehaviour
     {
         if (movToPoint == movToPointPrefab)
         {
-            base.transform.position += (movToPointPrefab.transform.position - base.transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
-            if ((movToPointPrefab.transform.position - base.transform.position).magnitude <= 0.2f)
+            transform.position += (movToPointPrefab.transform.position - transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
+            if ((movToPointPrefab.transform.position - transform.position).magnitude <= 0.2f)
             {
                 movToPoint = movToPointPrefab2;
             }
         }
         else if (movToPoint == movToPointPrefab2)
         {
-            base.transform.position += (movToPointPrefab2.transform.position - base.transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
-            if ((movToPointPrefab2.transform.position - base.transform.position).magnitude <= 0.2f)
+            transform.position += (movToPointPrefab2.transform.position - transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
+            if ((movToPointPrefab2.transform.position - transform.position).magnitude <= 0.2f)
             {
                 movToPoint = movToPointPrefab3;
             }
         }
         else if (movToPoint == movToPointPrefab3)
         {
-            base.transform.position += (movToPointPrefab3.transform.position - base.transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
-            if ((movToPointPrefab3.transform.position - base.transform.position).magnitude <= 0.2f)
+            transform.position += (movToPointPrefab3.transform.position - transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
+            if ((movToPointPrefab3.transform.position - transform.position).magnitude <= 0.2f)
             {
                 movToPoint = movToPointPrefab4;
             }
         }
         else if (movToPoint == movToPointPrefab4)
         {
-            base.transform.position += (movToPointPrefab4.transform.position - base.transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
-            if ((movToPointPrefab4.transform.position - base.transform.position).magnitude <= 0.2f)
+            transform.position += (movToPointPrefab4.transform.position - transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
+            if ((movToPointPrefab4.transform.position - transform.position).magnitude <= 0.2f)
             {
                 movToPoint = movToPointPrefab;
             }

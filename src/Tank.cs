@@ -25,7 +25,7 @@ public class Tank : MonoBehaviour
     {
         _rb = GetComponent<Rigidbody2D>();
         enemyStats = GetComponent<EnemiesScript>();
-        foreach (Transform allChild in GetAllChildrenList(base.transform))
+        foreach (Transform allChild in GetAllChildrenList(transform))
         {
             if (!(allChild.name == "Engine"))
             {
@@ -54,16 +54,16 @@ public class Tank : MonoBehaviour
     {
         if (movToPointBool)
         {
-            base.transform.position += (movToPointPrefab.transform.position - base.transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
-            if ((movToPointPrefab.transform.position - base.transform.position).magnitude <= 0.2f)
+            transform.position += (movToPointPrefab.transform.position - transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
+            if ((movToPointPrefab.transform.position - transform.position).magnitude <= 0.2f)
             {
                 movToPointBool = false;
             }
         }
         else
         {
-            base.transform.position += (movToPointPrefab2.transform.position - base.transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
-            if ((movToPointPrefab2.transform.position - base.transform.position).magnitude <= 0.2f)
+            transform.position += (movToPointPrefab2.transform.position - transform.position).normalized * Time.deltaTime * enemyStats.movSpeed;
+            if ((movToPointPrefab2.transform.position - transform.position).magnitude <= 0.2f)
             {
                 movToPointBool = true;
             }
