@@ -33,7 +33,7 @@ public class Sprayer : MonoBehaviour
         // Children of a "SingleEngine" object are still detached.
         foreach (Transform allChild in GetAllChildrenList(transform))
         {
-            if (!(allChild.name == "SingleEngine"))
+            if (allChild.name != "SingleEngine")
             {
                 allChild.SetParent(null);
             }

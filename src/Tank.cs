@@ -27,7 +27,7 @@ public class Tank : MonoBehaviour
         enemyStats = GetComponent<EnemiesScript>();
         foreach (Transform allChild in GetAllChildrenList(transform))
         {
-            if (!(allChild.name == "Engine"))
+            if (allChild.name != "Engine")
             {
                 allChild.SetParent(null);
             }
