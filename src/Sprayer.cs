@@ -31,11 +31,11 @@ public class Sprayer : MonoBehaviour
         movToPoint = movToPointPrefab;
         // The full list is built before any reparenting, so detaching doesn't disturb the walk.
         // Children of a "SingleEngine" object are still detached.
-        foreach (Transform allChild in GetAllChildrenList(transform))
+        foreach (Transform child in GetAllChildrenList(transform))
         {
-            if (allChild.name != "SingleEngine")
+            if (child.name != "SingleEngine")
             {
-                allChild.SetParent(null);
+                child.SetParent(null);
             }
         }
     }

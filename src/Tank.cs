@@ -25,11 +25,11 @@ public class Tank : MonoBehaviour
     {
         _rb = GetComponent<Rigidbody2D>();
         enemyStats = GetComponent<EnemiesScript>();
-        foreach (Transform allChild in GetAllChildrenList(transform))
+        foreach (Transform child in GetAllChildrenList(transform))
         {
-            if (allChild.name != "Engine")
+            if (child.name != "Engine")
             {
-                allChild.SetParent(null);
+                child.SetParent(null);
             }
         }
     }
